@@ -481,11 +481,10 @@ namespace TeldaLor.BLE_PcLink.Connection
                     var writer = new DataWriter();
                     writer.WriteBytes(bData);
 
-                    // The status becomes Success whenever WriteValueAsync completes. A failed
-                    // write shows up only as an exception, reported as Send_teldalorBus_Exception.
+                    // The status WriteValueAsync returns decides between Send_teldalorBus_OK and
+                    // Send_teldalorBus_FAIL; a write that throws is reported as Send_teldalorBus_Exception.
                     GattCommunicationStatus rtstatus = GattCommunicationStatus.Unreachable;
-                    await formatCharacteristic.WriteValueAsync(writer.DetachBuffer(), GattWriteOption.WriteWithResponse);
-                    rtstatus = GattCommunicationStatus.Success;
+                    rtstatus = await formatCharacteristic.WriteValueAsync(writer.DetachBuffer(), GattWriteOption.WriteWithResponse);
 
                     if (rtstatus == GattCommunicationStatus.Success)
                     {

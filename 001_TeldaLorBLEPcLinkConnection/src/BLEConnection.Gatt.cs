@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+using Windows.Devices.Bluetooth.GenericAttributeProfile;
+
+namespace TeldaLor.BLE_PcLink.Connection
+{
+    public partial class BLEConnection
+    {
+        /// <summary>
+        /// Opens the meter found by MAC in Device_List, turns on notifications of its bus
+        /// characteristic and queues exactly one connect result into ble_struct2DLL.
+        /// </summary>
+        private async Task ConnectBLE(string MAC)
+        {
+            BLE_struct ret = new BLE_struct();
+            conn_FLAG = ConnectBLE_FLAG.none;
+            try
+            {
+                checkSele = string.Empty;
+                foreach (BLE_devices device in Device_List.ToArray())
+                {
+                    if (device.MAC == MAC)
+                    {
+                        checkSele = device.UID;
+                        break;
+                    }
+                }
+                MeterService = null;
+                if (checkSele != string.Empty)
+                    MeterService = await GattDeviceService.FromIdAsync(checkSele);
+
+                if (MeterService == null)
+                {
+                    ret.CMD = BLE_Result.Connect_BLE_FAIL_Device_miss;
+                }
+                else
+                {
+                    IReadOnlyList<GattCharacteristic> characteristics = MeterService.GetCharacteristics(Teldalor_bus_UUID);
+                    if (characteristics.Count == 0)
+                    {
+                        ret.CMD = BLE_Result.Connect_BLE_FAIL;
+                    }
+                    else
+                    {
+                        formatCharacteristic = characteristics[0];
+                        GattCommunicationStatus status = GattCommunicationStatus.Unreachable;
+                        for (int i = 0; i < itry && status != GattCommunicationStatus.Success; i++)
+                        {
+                            status = await formatCharacteristic.WriteClientCharacteristicConfigurationDescriptorAsync(GattClientCharacteristicConfigurationDescriptorValue.Notify);
+                        }
+                        if (status == GattCommunicationStatus.Success)
+                        {
+                            formatCharacteristic.ValueChanged += RXCharacteristic_ValueChanged;
+                            conn_FLAG = ConnectBLE_FLAG.success;
+                            ret.CMD = BLE_Result.Connect_BLE_OK;
+                        }
+                        else
+                            ret.CMD = BLE_Result.Connect_BLE_FAIL_Set_notifications;
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                ret.CMD = BLE_Result.Connect_BLE_Exception;
+            }
+            if (ret.CMD != BLE_Result.Connect_BLE_OK)
+                conn_FLAG = ConnectBLE_FLAG.fail;
+            lock (ble_struct2DLL_Lock)
+            {
+                ble_struct2DLL.Add(ret);
+            }
+        }
+
+        /// <summary>Unhooks the notifications and releases the characteristic and the service.</summary>
+        private void disconnectBLE()
+        {
+            if (formatCharacteristic != null)
+            {
+                formatCharacteristic.ValueChanged -= RXCharacteristic_ValueChanged;
+                formatCharacteristic = null;
+            }
+            if (MeterService != null)
+            {
+                MeterService.Dispose();
+                MeterService = null;
+            }
+            conn_FLAG = ConnectBLE_FLAG.none;
+        }
+    }
+}
