@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.NetworkInformation;
+using System.Reflection;
+using System.Threading;
 using TeldaLor.BLE_PcLink.Connection;
 using TeldaLor.BLE_PcLink.Exceptions;
 using Windows.Devices.Bluetooth;
@@ -60,13 +62,17 @@ public class BLEConnectionTests : IDisposable
     }
 
     [Fact]
-    public void ConnectFoundMacOnlyAndDisconnect()
+    public void ConnectFoundMacStartsReadersAndDisconnectEndsThem()
     {
         Connected();
-        Assert.True(connection.isConnect);
+        Thread[] readers = new[] { "tRowData", "tAnalyzing_data" }.Select(name =>
+            (Thread)typeof(BLEConnection).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(connection)).ToArray();
+        Assert.True(connection.isConnect && readers.All(t => t.IsAlive));
+        connection.DisconnectMeter();
+        Assert.True(readers.All(t => t.Join(1000)));
+        Assert.Throws<Exception>(() => connection.Send(Command));
         Assert.False(connection.ConnectMeter("000000000000"));
         Assert.False(connection.isConnect);
-        Assert.Throws<Exception>(() => connection.Send(Command));
     }
 
     [Fact]
