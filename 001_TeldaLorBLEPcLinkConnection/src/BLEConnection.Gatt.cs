@@ -15,7 +15,6 @@ namespace TeldaLor.BLE_PcLink.Connection
         private async Task ConnectBLE(string MAC)
         {
             BLE_struct ret = new BLE_struct();
-            conn_FLAG = ConnectBLE_FLAG.none;
             try
             {
                 checkSele = string.Empty;
@@ -53,7 +52,6 @@ namespace TeldaLor.BLE_PcLink.Connection
                         if (status == GattCommunicationStatus.Success)
                         {
                             formatCharacteristic.ValueChanged += RXCharacteristic_ValueChanged;
-                            conn_FLAG = ConnectBLE_FLAG.success;
                             ret.CMD = BLE_Result.Connect_BLE_OK;
                         }
                         else
@@ -65,8 +63,7 @@ namespace TeldaLor.BLE_PcLink.Connection
             {
                 ret.CMD = BLE_Result.Connect_BLE_Exception;
             }
-            if (ret.CMD != BLE_Result.Connect_BLE_OK)
-                conn_FLAG = ConnectBLE_FLAG.fail;
+            conn_FLAG = ret.CMD == BLE_Result.Connect_BLE_OK ? ConnectBLE_FLAG.success : ConnectBLE_FLAG.fail;
             lock (ble_struct2DLL_Lock)
             {
                 ble_struct2DLL.Add(ret);
