@@ -35,6 +35,10 @@ namespace Windows.Devices.Bluetooth
     {
         private static readonly List<SimulatedPeripheral> peripherals = new List<SimulatedPeripheral>();
 
+        /// <summary>When set, a device search fails with it, as the system's search does when the
+        /// Bluetooth service is not running.</summary>
+        public static Exception ScanError { get; set; }
+
         public static void Add(SimulatedPeripheral peripheral)
         {
             lock (peripherals) peripherals.Add(peripheral);
@@ -48,6 +52,7 @@ namespace Windows.Devices.Bluetooth
         public static void Clear()
         {
             lock (peripherals) peripherals.Clear();
+            ScanError = null;
         }
 
         internal static bool InRange(SimulatedPeripheral peripheral)

@@ -20,9 +20,12 @@ namespace Windows.Devices.Enumeration
         public string Id { get; }
         public string Name { get; }
 
-        /// <summary>The peripherals offering the service whose UUID the selector ends with.</summary>
+        /// <summary>The peripherals offering the service whose UUID the selector ends with; a failed
+        /// task while BluetoothLESimulator.ScanError is set.</summary>
         public static Task<DeviceInformationCollection> FindAllAsync(string aqsFilter)
         {
+            if (BluetoothLESimulator.ScanError != null)
+                return Task.FromException<DeviceInformationCollection>(BluetoothLESimulator.ScanError);
             Guid service = Guid.Parse(aqsFilter.Substring(aqsFilter.LastIndexOf('{')).TrimEnd('"'));
             return Task.FromResult(new DeviceInformationCollection(
                 BluetoothLESimulator.Offering(service).Select(p => new DeviceInformation(p.Id, p.Name)).ToList()));

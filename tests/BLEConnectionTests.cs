@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net.NetworkInformation;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using TeldaLor.BLE_PcLink.Connection;
 using TeldaLor.BLE_PcLink.Exceptions;
 using Windows.Devices.Bluetooth;
@@ -56,9 +57,19 @@ public class BLEConnectionTests : IDisposable
         Assert.Empty(connection.Find_BLE_Devices());
         Meter("6c791900001c", f => null);
         Meter("a0b1c2d3e4f5", f => null);
-        List<BLEConnection.BLE_devices> found = new BLEConnection().Find_BLE_Devices();
+        List<BLEConnection.BLE_devices> found = connection.Find_BLE_Devices();
         Assert.Equal(new[] { "6C791900001C Meter 6c791900001c", "A0B1C2D3E4F5 Meter a0b1c2d3e4f5" },
             found.Select(d => d.MAC + " " + d.deviceName));
+    }
+
+    [Fact]
+    public async Task FailedSearchTimesOut()
+    {
+        BluetoothLESimulator.ScanError = new InvalidOperationException("Bluetooth service stopped");
+        connection.TimeoutForFindDevices = 200;
+        Task search = Task.Run(() => connection.Find_BLE_Devices());
+        Assert.Same(search, await Task.WhenAny(search, Task.Delay(5000)));
+        await Assert.ThrowsAsync<TimeoutException>(() => search);
     }
 
     [Fact]

@@ -57,21 +57,25 @@ namespace TeldaLor.BLE_PcLink.Connection
             tmpBLE_devices.Clear();
             try
             {
+                // Cleared here, not only in getDeviceList, so a flag left from an earlier search
+                // is not taken for this one's.
+                find_flag = false;
                 Task.Run(() => getDeviceList(true));
 
                 DateTime start = DateTime.Now;
                 while (true)
                 {
                     // This waits for getDeviceList to finish before draining, so the list is
-                    // returned only when all entries are present.
-                    if (find_flag == false)
+                    // returned only when all entries are present. A scan that fails or never
+                    // finishes runs into the timeout below.
+                    if (find_flag == false && (DateTime.Now - start).TotalMilliseconds <= TimeoutForFindDevices)
                     {
                         System.Threading.Thread.Sleep(1);
                         continue;
                     }
                     lock (ble_struct2DLL_Lock)
                     {
-                        if (ble_struct2DLL.Count > 0)
+                        if (find_flag && ble_struct2DLL.Count > 0)
                         {
                             BLE_struct tmpStruct = ble_struct2DLL[0];
                             if (tmpStruct.CMD == BLE_Result.Get_BLE_DEVICES_LIST)
@@ -577,7 +581,10 @@ namespace TeldaLor.BLE_PcLink.Connection
                 }
 
             }
-            qrowData.Clear();
+            lock (lock1)
+            {
+                qrowData.Clear();
+            }
         }
 
         private bool checkSum(byte[] aTemp)
@@ -766,7 +773,10 @@ namespace TeldaLor.BLE_PcLink.Connection
                 {
                 }
             }
-            qrcvdata.Clear();
+            lock (lock2)
+            {
+                qrcvdata.Clear();
+            }
         }
 
         internal delegate void returnEvent(byte[] tmp);
