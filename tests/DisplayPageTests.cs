@@ -96,6 +96,20 @@ public class DisplayPageTests : IDisposable
     }
 
     [Fact]
+    public void SevenLanguagesPutTheLastTwoOnASecondPage()
+    {
+        new DataBase();
+        Sql("DELETE FROM ReferenceValue WHERE LangNo IN (8, 9, 10)");
+        Sql("DELETE FROM Language WHERE LangCode IN ('ro', 'nl', 'tr')");
+        Settings.Default.LangNo = (int)ST_Display.LanguageEnum.Swedish;
+        Start();
+        G_TabControl tabs = Field<G_TabControl>(page, "g_TabControl");
+        Assert.Equal(new[] { "Suomi", "Svenska" }, tabs.TabPages[1].Controls.OfType<ST_Select>().Select(b => b.Controls[0].Text).OrderBy(t => t));
+        Assert.Equal(1, tabs.SelectedIndex);
+        Assert.True(Active("_Swedish"));
+    }
+
+    [Fact]
     public void ShowsStoredSettings()
     {
         Settings.Default.DateFormat = "1";

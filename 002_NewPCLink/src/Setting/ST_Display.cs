@@ -80,10 +80,9 @@ namespace NewPCLink.Setting
             }
             else if (iLangCount > iDG_show_max)
             {
-                // With more than five languages, one page is added per full group of five. For
-                // example, 10 languages give Floor(10 / 5) = 2 pages. Nothing here adds a page for
-                // a partial group.
-                for (int i = 0; i < Math.Floor((decimal)iLangCount / iDG_show_max); i++)
+                // With more than five languages, one page is added per group of five, a partial
+                // group included. For example, 7 languages give Ceiling(7 / 5) = 2 pages.
+                for (int i = 0; i < Math.Ceiling((decimal)iLangCount / iDG_show_max); i++)
                 {
                     TabPage _tabpage = new TabPage();
                     _tabpage.BackColor = Color.White;                    
@@ -112,10 +111,11 @@ namespace NewPCLink.Setting
         }
         public void load()
         {
-            // Re-reads the stored formats so choices left unsaved are discarded whenever the page
-            // is reloaded, including after each save message.
+            // Re-reads the stored formats and language so choices left unsaved are discarded
+            // whenever the page is reloaded, including after each save message.
             df = NewPCLink.Properties.Settings.Default.DateFormat;
             tf = NewPCLink.Properties.Settings.Default.TimeFormat;
+            Language = NewPCLink.Properties.Settings.Default.LangNo.ToString();
             // Snapshot of the stored values in the order date, time, QC, language. It must match
             // the order of SaveArr in pb_Ok_Click, which compares the two element by element to
             // find what changed.
@@ -138,6 +138,10 @@ namespace NewPCLink.Setting
             _Romania.SetUnActivate();
             _Nederlands.SetUnActivate();
             _Turkish.SetUnActivate();
+            // The 12-hour button is shown again, with the 24-hour button beside it, unless the
+            // stored language below offers 24-hour time only.
+            _TwelveHR.Visible = true;
+            _TwentyFourHR.Location = new Point(_TwelveHR.Location.X + _TwelveHR.Size.Width + Public_Function.getReSizeLength(8), _TwelveHR.Location.Y);
 
             switch (NewPCLink.Properties.Settings.Default.LangNo)
             {
@@ -646,6 +650,7 @@ namespace NewPCLink.Setting
             e.Graphics.DrawLine(SFGray, p_Display.ClientRectangle.Location.X, p_Display.ClientRectangle.Height / 4 + 10, p_Display.Location.X + p_Display.ClientRectangle.Size.Width-Public_Function.getReSizeLength(568), p_Display.ClientRectangle.Height / 4 + 10);
             e.Graphics.DrawLine(SFGray, p_Display.ClientRectangle.Location.X, p_Display.ClientRectangle.Height / 4 * 2 + 10, p_Display.Location.X + p_Display.ClientRectangle.Size.Width-Public_Function.getReSizeLength(568), p_Display.ClientRectangle.Height / 4 * 2 + 10);
             e.Graphics.DrawLine(SFGray, p_Display.ClientRectangle.Location.X, p_Display.ClientRectangle.Height / 4 * 3 + 10, p_Display.Location.X + p_Display.ClientRectangle.Size.Width-Public_Function.getReSizeLength(568), p_Display.ClientRectangle.Height / 4 * 3 + 10);
+            Seg.Dispose(); SFGray.Dispose();
         }
         /// <summary>
         /// Saves only the groups that differ from the InitArr snapshot. The language is saved
