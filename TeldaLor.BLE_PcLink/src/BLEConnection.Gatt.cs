@@ -17,18 +17,18 @@ namespace TeldaLor.BLE_PcLink.Connection
             BLE_struct ret = new BLE_struct();
             try
             {
-                checkSele = string.Empty;
+                selectedUID = string.Empty;
                 foreach (BLE_devices device in Device_List.ToArray())
                 {
                     if (device.MAC == MAC)
                     {
-                        checkSele = device.UID;
+                        selectedUID = device.UID;
                         break;
                     }
                 }
                 MeterService = null;
-                if (checkSele != string.Empty)
-                    MeterService = await GattDeviceService.FromIdAsync(checkSele);
+                if (selectedUID != string.Empty)
+                    MeterService = await GattDeviceService.FromIdAsync(selectedUID);
 
                 if (MeterService == null)
                 {
@@ -43,15 +43,15 @@ namespace TeldaLor.BLE_PcLink.Connection
                     }
                     else
                     {
-                        formatCharacteristic = characteristics[0];
+                        busCharacteristic = characteristics[0];
                         GattCommunicationStatus status = GattCommunicationStatus.Unreachable;
                         for (int i = 0; i < itry && status != GattCommunicationStatus.Success; i++)
                         {
-                            status = await formatCharacteristic.WriteClientCharacteristicConfigurationDescriptorAsync(GattClientCharacteristicConfigurationDescriptorValue.Notify);
+                            status = await busCharacteristic.WriteClientCharacteristicConfigurationDescriptorAsync(GattClientCharacteristicConfigurationDescriptorValue.Notify);
                         }
                         if (status == GattCommunicationStatus.Success)
                         {
-                            formatCharacteristic.ValueChanged += RXCharacteristic_ValueChanged;
+                            busCharacteristic.ValueChanged += RXCharacteristic_ValueChanged;
                             ret.CMD = BLE_Result.Connect_BLE_OK;
                         }
                         else
@@ -73,10 +73,10 @@ namespace TeldaLor.BLE_PcLink.Connection
         /// <summary>Unhooks the notifications and releases the characteristic and the service.</summary>
         private void disconnectBLE()
         {
-            if (formatCharacteristic != null)
+            if (busCharacteristic != null)
             {
-                formatCharacteristic.ValueChanged -= RXCharacteristic_ValueChanged;
-                formatCharacteristic = null;
+                busCharacteristic.ValueChanged -= RXCharacteristic_ValueChanged;
+                busCharacteristic = null;
             }
             if (MeterService != null)
             {

@@ -42,8 +42,8 @@ namespace TeldaLor.BLE_PcLink.Connection
         private List<BLE_devices> Device_List = new List<BLE_devices>();
         private List<BLE_struct> ble_struct2DLL = new List<BLE_struct>();
         private bool find_flag = false;
-        private bool find_flag2 = false;
-        private string checkSele = string.Empty;
+        private bool update_flag = false;
+        private string selectedUID = string.Empty;
 
         #region Find BLE Devices
 
@@ -124,16 +124,16 @@ namespace TeldaLor.BLE_PcLink.Connection
 
         /// <summary>
         /// Rebuilds Device_List only and returns nothing to the caller. It waits with no timeout
-        /// until the scan sets find_flag2, so a scan that never completes blocks here.
+        /// until the scan sets update_flag, so a scan that never completes blocks here.
         /// </summary>
         public bool UpdateBLEDevices()
         {
-            find_flag2 = false;
+            update_flag = false;
             Device_List.Clear();
 
             Task.Run(() => getDeviceList(false));
 
-            while (!find_flag2)
+            while (!update_flag)
             {
                 System.Threading.Thread.Sleep(1);
             }
@@ -143,7 +143,7 @@ namespace TeldaLor.BLE_PcLink.Connection
         private Guid Teldalor_device_UUID = new Guid("00001523-1212-efde-1523-785feabcd123");
         private Guid Teldalor_bus_UUID = new Guid("00001524-1212-efde-1523-785feabcd123");
 
-        private GattCharacteristic formatCharacteristic = null;
+        private GattCharacteristic busCharacteristic = null;
 
         private int itry = 5;
 
@@ -153,7 +153,7 @@ namespace TeldaLor.BLE_PcLink.Connection
             if (bFind)
                 find_flag = false;
             else
-                find_flag2 = false;
+                update_flag = false;
             var tDevices = await DeviceInformation.FindAllAsync(GattDeviceService.GetDeviceSelectorFromUuid(Teldalor_device_UUID));
             Device_List.Clear();
 
@@ -192,7 +192,7 @@ namespace TeldaLor.BLE_PcLink.Connection
             if (bFind)
                 find_flag = true;
             else
-                find_flag2 = true;
+                update_flag = true;
         }
 
         private string find_MAC_Address(string UID)
@@ -314,7 +314,7 @@ namespace TeldaLor.BLE_PcLink.Connection
         {
             try
             {
-                lock (lock1)
+                lock (qrowData_Lock)
                 {
                     // Raw chunks left from an earlier exchange are dropped, so they do not combine
                     // with the reply to this command.
@@ -444,12 +444,12 @@ namespace TeldaLor.BLE_PcLink.Connection
         /// <summary>
         /// Guards qrowData, the raw notification chunks before framing.
         /// </summary>
-        private object lock1 = new object();
+        private object qrowData_Lock = new object();
         private Queue<byte[]> qrowData = new Queue<byte[]>();
         /// <summary>
         /// Guards qrcvdata, the framed packets before routing.
         /// </summary>
-        private object lock2 = new object();
+        private object qrcvdata_Lock = new object();
         private List<byte[]> qrcvdata = new List<byte[]>();
 
         private GattDeviceService MeterService = null;
@@ -472,7 +472,7 @@ namespace TeldaLor.BLE_PcLink.Connection
                 try
                 {
                     // This is reported when no connection has set up the characteristic.
-                    if (formatCharacteristic == null)
+                    if (busCharacteristic == null)
                     {
                         ret.CMD = BLE_Result.Send_teldalorBus_Null;
                         lock (ble_struct2DLL_Lock)
@@ -488,7 +488,7 @@ namespace TeldaLor.BLE_PcLink.Connection
                     // The status WriteValueAsync returns decides between Send_teldalorBus_OK and
                     // Send_teldalorBus_FAIL; a write that throws is reported as Send_teldalorBus_Exception.
                     GattCommunicationStatus rtstatus = GattCommunicationStatus.Unreachable;
-                    rtstatus = await formatCharacteristic.WriteValueAsync(writer.DetachBuffer(), GattWriteOption.WriteWithResponse);
+                    rtstatus = await busCharacteristic.WriteValueAsync(writer.DetachBuffer(), GattWriteOption.WriteWithResponse);
 
                     if (rtstatus == GattCommunicationStatus.Success)
                     {
@@ -530,9 +530,9 @@ namespace TeldaLor.BLE_PcLink.Connection
                     reader.ReadBytes(tData);
                 }
 
-                // lock1 is shared with Data_Check and Send, which dequeue from and clear this
-                // queue.
-                lock (lock1)
+                // qrowData_Lock is shared with Data_Check and Send, which dequeue from and clear
+                // this queue.
+                lock (qrowData_Lock)
                 {
                     qrowData.Enqueue(tData);
                 }
@@ -558,7 +558,7 @@ namespace TeldaLor.BLE_PcLink.Connection
                 catch (Exception)
                 { }
 
-                lock (lock1)
+                lock (qrowData_Lock)
                 {
                     x = qrowData.Count;
                 }
@@ -568,7 +568,7 @@ namespace TeldaLor.BLE_PcLink.Connection
                     #region Data Check
                     // The count is checked again under the lock, because Send may clear the queue
                     // between the two locks.
-                    lock (lock1)
+                    lock (qrowData_Lock)
                     {
                         if (qrowData.Count > 0)
                             cutData(qrowData.Dequeue());
@@ -581,7 +581,7 @@ namespace TeldaLor.BLE_PcLink.Connection
                 }
 
             }
-            lock (lock1)
+            lock (qrowData_Lock)
             {
                 qrowData.Clear();
             }
@@ -640,21 +640,21 @@ namespace TeldaLor.BLE_PcLink.Connection
 
                     // Heads are tried in ascending order, each with every later 0xA5. A 0x51 or
                     // 0xA5 inside a payload only forms a packet if the checksum also matches.
-                    foreach (int tmp in HeaderPoints)
+                    foreach (int head in HeaderPoints)
                     {
-                        foreach (int otmp in foundEnd)
+                        foreach (int end in foundEnd)
                         {
-                            if (tmp < otmp)
+                            if (head < end)
                             {
                                 // The byte after 0xA5 must already have arrived; otherwise this
                                 // pair waits for the next chunk.
-                                if (otmp + 1 < rcv.Length)
+                                if (end + 1 < rcv.Length)
                                 {
                                     // A packet runs from the 0x51 head through the MD2GW byte plus
                                     // one more byte, which the checksum covers. For example, a
                                     // head at 0 and 0xA5 at 5 give a 7-byte packet.
-                                    byte[] tmpRcv = new byte[(otmp - tmp + 2)];
-                                    Array.Copy(rcv, tmp, tmpRcv, 0, tmpRcv.Length);
+                                    byte[] tmpRcv = new byte[(end - head + 2)];
+                                    Array.Copy(rcv, head, tmpRcv, 0, tmpRcv.Length);
 
                                     if (checkSum(tmpRcv) == true)
                                     {
@@ -663,7 +663,7 @@ namespace TeldaLor.BLE_PcLink.Connection
                                         // This removes everything up to the packet end, including
                                         // any bytes before the head, so stray bytes never stay at
                                         // the front of the buffer.
-                                        BeforeData.RemoveRange(0, (otmp + 2));
+                                        BeforeData.RemoveRange(0, (end + 2));
                                         bBreak = true;
                                         break;
                                     }
@@ -693,7 +693,7 @@ namespace TeldaLor.BLE_PcLink.Connection
 
         private void Queue_data(byte[] p)
         {
-            lock (lock2)
+            lock (qrcvdata_Lock)
             {
                 qrcvdata.Add(p);
             }
@@ -717,8 +717,8 @@ namespace TeldaLor.BLE_PcLink.Connection
 
                 try
                 {
-                    // Count is read without lock2. Only this thread removes items, so a nonzero
-                    // count still holds once the lock is taken.
+                    // Count is read without qrcvdata_Lock. Only this thread removes items, so a
+                    // nonzero count still holds once the lock is taken.
                     if (qrcvdata.Count > 0)
                     {
                         bWait = true;
@@ -730,7 +730,7 @@ namespace TeldaLor.BLE_PcLink.Connection
                     }
 
                     byte[] qData = null;
-                    lock (lock2)
+                    lock (qrcvdata_Lock)
                     {
                         qData = qrcvdata[0];
                         qrcvdata.RemoveAt(0);
@@ -773,7 +773,7 @@ namespace TeldaLor.BLE_PcLink.Connection
                 {
                 }
             }
-            lock (lock2)
+            lock (qrcvdata_Lock)
             {
                 qrcvdata.Clear();
             }
