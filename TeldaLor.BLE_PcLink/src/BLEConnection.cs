@@ -54,7 +54,6 @@ namespace TeldaLor.BLE_PcLink.Connection
                 ble_struct2DLL.Clear();
             }
             List<BLE_devices> tmpBLE_devices = new List<BLE_devices>();
-            tmpBLE_devices.Clear();
             try
             {
                 // Cleared here, not only in getDeviceList, so a flag left from an earlier search
@@ -85,9 +84,7 @@ namespace TeldaLor.BLE_PcLink.Connection
                                     BLE_devices tmpBLE = new BLE_devices();
                                     tmpBLE.MAC = tmpStruct.device.MAC;
                                     tmpBLE.deviceName = tmpStruct.device.deviceName;
-                                    {
-                                        tmpBLE_devices.Add(tmpBLE);
-                                    }
+                                    tmpBLE_devices.Add(tmpBLE);
                                 }
 
                             }
@@ -389,9 +386,9 @@ namespace TeldaLor.BLE_PcLink.Connection
                             // A reply that starts 0x51 0xF2 sets its own buffer size from byte 3
                             // plus 6, replacing rxCmdLength. For example, Data[3] = 10 gives a
                             // 16-byte buffer.
-                            if(tmpStruct.teldalor.Data[0] == 0x51 && tmpStruct.teldalor.Data[1] == 0xf2)
+                            if(tmpStruct.teldalor.Data[0] == Pack_Head && tmpStruct.teldalor.Data[1] == 0xf2)
                             {
-                                tData = new byte[Convert.ToInt32(tmpStruct.teldalor.Data[3] + 6)];
+                                tData = new byte[tmpStruct.teldalor.Data[3] + 6];
                             }
                             // A packet shorter than the buffer is copied to the front, and the
                             // remaining bytes stay zero. A packet longer than the buffer throws
@@ -487,8 +484,7 @@ namespace TeldaLor.BLE_PcLink.Connection
 
                     // The status WriteValueAsync returns decides between Send_teldalorBus_OK and
                     // Send_teldalorBus_FAIL; a write that throws is reported as Send_teldalorBus_Exception.
-                    GattCommunicationStatus rtstatus = GattCommunicationStatus.Unreachable;
-                    rtstatus = await busCharacteristic.WriteValueAsync(writer.DetachBuffer(), GattWriteOption.WriteWithResponse);
+                    GattCommunicationStatus rtstatus = await busCharacteristic.WriteValueAsync(writer.DetachBuffer(), GattWriteOption.WriteWithResponse);
 
                     if (rtstatus == GattCommunicationStatus.Success)
                     {

@@ -11,10 +11,9 @@ namespace TeldaLor.BLE_PcLink.Connection
         public Boolean BluetoothIsOpen()
         {
 
-            System.Net.NetworkInformation.NetworkInterface[] adapters = null;
             // Any adapter whose description mentions Bluetooth counts, whether or not it is up.
             // With no adapters the loop never runs and the result is false.
-            adapters = System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces();
+            System.Net.NetworkInformation.NetworkInterface[] adapters = System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces();
             for (int Index = 0; Index < adapters.Length; Index++)
             {
                 // ToLower makes the match ignore case and uses the current culture.
