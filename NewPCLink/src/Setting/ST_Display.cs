@@ -26,7 +26,7 @@ namespace NewPCLink.Setting
         string tf = NewPCLink.Properties.Settings.Default.TimeFormat; string df = NewPCLink.Properties.Settings.Default.DateFormat;
         string Language = NewPCLink.Properties.Settings.Default.LangNo.ToString();
         bool ShowQC = NewPCLink.Properties.Settings.Default.ActiveQC;
-        NewPCLink.General.DataBase.Language _Lang, _LangOrder;
+        NewPCLink.General.DataBase.Language _Lang;
         string[] InitArr; string[] SaveArr;
 
         int iDG_show_max = 5; //DataGridView要顯示的項目數最大值
@@ -643,14 +643,13 @@ namespace NewPCLink.Setting
         {
             // The separator lines sit at 1/4, 2/4 and 3/4 of the panel height, plus 10. This lines
             // them up with the section titles placed in TitleLabel.
-            Pen Seg = new Pen(SoftwareDefined.color_white, Public_Function.getReSizeLength( 8));
             Pen SFGray = new Pen(SoftwareDefined.color_SFGray, 2);
           
             //Draw Line
             e.Graphics.DrawLine(SFGray, p_Display.ClientRectangle.Location.X, p_Display.ClientRectangle.Height / 4 + 10, p_Display.Location.X + p_Display.ClientRectangle.Size.Width-Public_Function.getReSizeLength(568), p_Display.ClientRectangle.Height / 4 + 10);
             e.Graphics.DrawLine(SFGray, p_Display.ClientRectangle.Location.X, p_Display.ClientRectangle.Height / 4 * 2 + 10, p_Display.Location.X + p_Display.ClientRectangle.Size.Width-Public_Function.getReSizeLength(568), p_Display.ClientRectangle.Height / 4 * 2 + 10);
             e.Graphics.DrawLine(SFGray, p_Display.ClientRectangle.Location.X, p_Display.ClientRectangle.Height / 4 * 3 + 10, p_Display.Location.X + p_Display.ClientRectangle.Size.Width-Public_Function.getReSizeLength(568), p_Display.ClientRectangle.Height / 4 * 3 + 10);
-            Seg.Dispose(); SFGray.Dispose();
+            SFGray.Dispose();
         }
         /// <summary>
         /// Saves only the groups that differ from the InitArr snapshot. The language is saved
@@ -661,14 +660,13 @@ namespace NewPCLink.Setting
         {
             SaveArr = new string[] { df, tf, ShowQC.ToString(), Language };
             // If every value matches the snapshot, nothing is written and no message is shown.
-            bool b = InitArr.SequenceEqual(SaveArr);
-            if (b) //若資料相同
+            if (InitArr.SequenceEqual(SaveArr)) //若資料相同
             {
                 //再怎麼存都一樣，不用存啦 
             }
             else
             {
-                if (!InitArr[3].SequenceEqual(SaveArr[3]))
+                if (InitArr[3] != SaveArr[3])
                 {
                     // Language holds the enum number as text, so this conversion gives the
                     // language number passed to the database.
@@ -742,12 +740,7 @@ namespace NewPCLink.Setting
         /// <returns>當前將要顯示的綁定值</returns>
         private int getorder(string sLang)
         {
-            // The -1 is replaced by whatever order the database returns.
-            int iLangOrder = -1;
-            _LangOrder = new NewPCLink.General.DataBase.Language();
-            _LangOrder = MainForm._DBObj.getLangOrder(sLang);
-            iLangOrder = _LangOrder.LangOrder;
-            return iLangOrder;
+            return MainForm._DBObj.getLangOrder(sLang).LangOrder;
         }
 
         private void pb_QC_Click(object sender, EventArgs e)
@@ -788,8 +781,7 @@ namespace NewPCLink.Setting
                     ((PictureBox)c).SizeMode = PictureBoxSizeMode.StretchImage;
                     ((PictureBox)c).BackgroundImageLayout = ImageLayout.Stretch;
                 }
-                UI_info temp = new UI_info(c);
-                c.Tag = temp;
+                c.Tag = new UI_info(c);
             }
             foreach (Control c in p_Display.Controls)
             {
@@ -798,8 +790,7 @@ namespace NewPCLink.Setting
                     ((PictureBox)c).SizeMode = PictureBoxSizeMode.StretchImage;
                     ((PictureBox)c).BackgroundImageLayout = ImageLayout.Stretch;
                 }
-                UI_info temp = new UI_info(c);
-                c.Tag = temp;
+                c.Tag = new UI_info(c);
             }
 
             for (int tab = 0; tab < g_TabControl.TabPages.Count; tab++)
@@ -811,8 +802,7 @@ namespace NewPCLink.Setting
                         ((PictureBox)c).SizeMode = PictureBoxSizeMode.StretchImage;
                         ((PictureBox)c).BackgroundImageLayout = ImageLayout.Stretch;
                     }
-                    UI_info temp = new UI_info(c);
-                    c.Tag = temp;
+                    c.Tag = new UI_info(c);
                 }
             }
         }
