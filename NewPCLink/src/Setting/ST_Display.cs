@@ -29,7 +29,7 @@ namespace NewPCLink.Setting
         NewPCLink.General.DataBase.Language _Lang;
         string[] InitArr; string[] SaveArr;
 
-        int iDG_show_max = 5; //DataGridView要顯示的項目數最大值
+        int iLang_show_max = 5; // most language buttons on one tab page
         int iLangCount=0;
 
         decimal proportion;
@@ -73,16 +73,16 @@ namespace NewPCLink.Setting
             {
                 return;
             }
-            else if (iLangCount <= iDG_show_max)
+            else if (iLangCount <= iLang_show_max)
             {
                 TabPage _tabpage = new TabPage();
                 g_TabControl.TabPages.Add(_tabpage);
             }
-            else if (iLangCount > iDG_show_max)
+            else if (iLangCount > iLang_show_max)
             {
                 // With more than five languages, one page is added per group of five, a partial
                 // group included. For example, 7 languages give Ceiling(7 / 5) = 2 pages.
-                for (int i = 0; i < Math.Ceiling((decimal)iLangCount / iDG_show_max); i++)
+                for (int i = 0; i < Math.Ceiling((decimal)iLangCount / iLang_show_max); i++)
                 {
                     TabPage _tabpage = new TabPage();
                     _tabpage.BackColor = Color.White;                    
@@ -236,21 +236,21 @@ namespace NewPCLink.Setting
             _Turkish.TabChange += _Turkish_TabChange;
 
             g_TabControl.Location = new Point(l_Language.Location.X, l_Language.Location.Y + l_Language.Height);
-            int xx = _English.Width + 8;
+            int columnStep = _English.Width + 8;
 
-             // Column within a page. Orders above 5 are shifted back by 5, so order 7 goes to
-             // column 2 and lands at x = xx * 1. The xx spacing is one button width plus an
-             // 8-pixel gap.
-             _English.Location = new Point(xx * ((getorder("en") > 5 ? getorder("en") - 5 : getorder("en")) - 1), 10);
-             _Franch.Location = new Point(xx * ((getorder("fr") > 5 ? getorder("fr") - 5 : getorder("fr")) - 1), 10);
-             _German.Location = new Point(xx * ((getorder("de") > 5 ? getorder("de") - 5 : getorder("de")) - 1), 10);
-             _Spanish.Location = new Point(xx * ((getorder("es") > 5 ? getorder("es") - 5 : getorder("es")) - 1), 10);
-             _Slovenija.Location = new Point(xx * ((getorder("sl") > 5 ? getorder("sl") - 5 : getorder("sl")) - 1), 10);
-             _Finnish.Location = new Point(xx * ((getorder("fi") > 5 ? getorder("fi") - 5 : getorder("fi")) - 1), 10);
-             _Swedish.Location = new Point(xx * ((getorder("sv") > 5 ? getorder("sv") - 5 : getorder("sv")) - 1), 10);
-             _Romania.Location = new Point(xx * ((getorder("ro") > 5 ? getorder("ro") - 5 : getorder("ro")) - 1), 10);
-             _Nederlands.Location = new Point(xx * ((getorder("nl") > 5 ? getorder("nl") - 5 : getorder("nl")) - 1), 10);
-             _Turkish.Location = new Point(xx * ((getorder("tr") > 5 ? getorder("tr") - 5 : getorder("tr")) - 1), 10);
+             // Column within a page. Orders above iLang_show_max (5) are shifted back by 5, so
+             // order 7 goes to column 2 and lands at x = columnStep * 1. The columnStep spacing is
+             // one button width plus an 8-pixel gap.
+             _English.Location = new Point(columnStep * ((getorder("en") > iLang_show_max ? getorder("en") - iLang_show_max : getorder("en")) - 1), 10);
+             _Franch.Location = new Point(columnStep * ((getorder("fr") > iLang_show_max ? getorder("fr") - iLang_show_max : getorder("fr")) - 1), 10);
+             _German.Location = new Point(columnStep * ((getorder("de") > iLang_show_max ? getorder("de") - iLang_show_max : getorder("de")) - 1), 10);
+             _Spanish.Location = new Point(columnStep * ((getorder("es") > iLang_show_max ? getorder("es") - iLang_show_max : getorder("es")) - 1), 10);
+             _Slovenija.Location = new Point(columnStep * ((getorder("sl") > iLang_show_max ? getorder("sl") - iLang_show_max : getorder("sl")) - 1), 10);
+             _Finnish.Location = new Point(columnStep * ((getorder("fi") > iLang_show_max ? getorder("fi") - iLang_show_max : getorder("fi")) - 1), 10);
+             _Swedish.Location = new Point(columnStep * ((getorder("sv") > iLang_show_max ? getorder("sv") - iLang_show_max : getorder("sv")) - 1), 10);
+             _Romania.Location = new Point(columnStep * ((getorder("ro") > iLang_show_max ? getorder("ro") - iLang_show_max : getorder("ro")) - 1), 10);
+             _Nederlands.Location = new Point(columnStep * ((getorder("nl") > iLang_show_max ? getorder("nl") - iLang_show_max : getorder("nl")) - 1), 10);
+             _Turkish.Location = new Point(columnStep * ((getorder("tr") > iLang_show_max ? getorder("tr") - iLang_show_max : getorder("tr")) - 1), 10);
             
              
             _English.BringToFront();
